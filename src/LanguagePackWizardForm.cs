@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace Telterex.ModBuddy.ProjectWizards
+{
+    public class LanguagePackWizardForm : Form
+    {
+    }
+}
