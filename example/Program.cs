@@ -40,6 +40,11 @@ namespace Example
 
     public class HostProject : RealProxy
     {
+        public HostProject(Type type, string fullName) : base(type)
+        {
+            this.fullName = fullName;
+        }
+
         public override IMessage Invoke(IMessage message)
         {
             IMethodCallMessage call = (IMethodCallMessage)message;
@@ -49,11 +54,6 @@ namespace Example
             }
             Object result = call.MethodName == "get_FullName" ? fullName : call.MethodName == "get_ProjectItems" ? new HostProject(typeof(ProjectItems), fullName).GetTransparentProxy() : null;
             return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
-        }
-
-        public HostProject(Type type, string fullName) : base(type)
-        {
-            this.fullName = fullName;
         }
 
         private string fullName;
