@@ -7,6 +7,7 @@ namespace Telterex.ModBuddy.ProjectWizards.Pages
         public GeneralInfoPage()
         {
             Text = "General Mod Info";
+            int top = 8;
             foreach (string field in new string[] { "Title", "Description", "Authors", "Special Thanks", "Icon" })
             {
                 Label label = new Label();
@@ -31,7 +32,5 @@ namespace Telterex.ModBuddy.ProjectWizards.Pages
         public string ModSpecialThanks => Controls["Special Thanks"].Text;
 
         public string ModIcon => Controls["Icon"].Text;
-
-        private int top = 8;
     }
 }
