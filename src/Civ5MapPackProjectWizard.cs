@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Xml;
-using System.Security.Cryptography;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using EnvDTE;
